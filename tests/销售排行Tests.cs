@@ -35,7 +35,7 @@ namespace 淘宝记账王
             Directory.Delete(this.folder, true);
         }
 
-        private 销售排行 Open(params object[][] sales)
+        private void Open(params object[][] sales)
         {
             using (SqliteConnection db = new SqliteConnection("Data Source=" + Path.Combine(this.folder, "taobao.mdb") + ";Pooling=False"))
             {
@@ -57,7 +57,6 @@ namespace 淘宝记账王
             }
             this.form = new 销售排行();
             this.form.Show();
-            return this.form;
         }
 
         private T Control<T>(string name) where T : Control
