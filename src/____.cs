@@ -18,8 +18,7 @@ namespace 淘宝记账王
         /// <summary>
         /// The relative data source resolves against the process working directory, not necessarily
         /// the executable folder. Each branch opens and closes this single shared connection around
-        /// Fill; if Fill throws, Close is skipped and the next click's Open fails on an
-        /// already-open connection.
+        /// Fill; if Fill throws, Close is skipped, so each click closes it first.
         /// </summary>
         private OleDbConnection conn = new OleDbConnection("provider=microsoft.jet.oledb.4.0;data source=taobao.mdb");
         private System.ComponentModel.IContainer components = null;
@@ -41,6 +40,7 @@ namespace 淘宝记账王
             decimal num = 0;
             decimal num2 = 0;
             this.toolStripStatusLabel1.Text = "";
+            this.conn.Close();
             // The index is never incremented: RemoveAt shifts the rest down, so this keeps
             // removing column 0 until none are left, including the rank column added by the
             // previous click.
@@ -52,9 +52,8 @@ namespace 淘宝记账王
             {
                 int num5;
                 this.conn.Open();
-                // Sorted by profit minus the yhje total, but the displayed 销售利润 column does not
-                // subtract yhje, so the shown values need not be in descending order.
-                OleDbDataAdapter adapter = new OleDbDataAdapter("select spmc as 商品名称,sum(sl*sj) as 销售额,sum(sl*(sj-jj)) as 销售利润 from yewu group by spmc order by sum(sl*(sj-jj))-sum(yhje) desc", this.conn);
+                // Sorted by profit minus the yhje total, which is the 销售利润 column shown.
+                OleDbDataAdapter adapter = new OleDbDataAdapter("select spmc as 商品名称,sum(sl*sj) as 销售额,sum(sl*(sj-jj))-sum(yhje) as 销售利润 from yewu group by spmc order by sum(sl*(sj-jj))-sum(yhje) desc", this.conn);
                 DataSet dataSet = new DataSet();
                 adapter.Fill(dataSet);
                 this.dataGridView1.DataSource = dataSet.Tables[0];
@@ -115,7 +114,7 @@ namespace 淘宝记账王
             {
                 int num5;
                 this.conn.Open();
-                OleDbDataAdapter adapter = new OleDbDataAdapter("select spfl as 商品分类,sum(sl*sj) as 销售额,sum(sl*(sj-jj)) as 销售利润 from yewu group by spfl order by sum(sl*(sj-jj))-sum(yhje) desc", this.conn);
+                OleDbDataAdapter adapter = new OleDbDataAdapter("select spfl as 商品分类,sum(sl*sj) as 销售额,sum(sl*(sj-jj))-sum(yhje) as 销售利润 from yewu group by spfl order by sum(sl*(sj-jj))-sum(yhje) desc", this.conn);
                 DataSet dataSet = new DataSet();
                 adapter.Fill(dataSet);
                 this.dataGridView1.DataSource = dataSet.Tables[0];
