@@ -37,8 +37,8 @@ namespace 淘宝记账王
 
         private void button1_Click(object sender, EventArgs e)
         {
-            decimal num = 0;
-            decimal num2 = 0;
+            decimal total = 0;
+            decimal profitTotal = 0;
             this.toolStripStatusLabel1.Text = "";
             this.conn.Close();
             // The index is never incremented: RemoveAt shifts the rest down, so this keeps
@@ -50,7 +50,7 @@ namespace 淘宝记账王
             }
             if (this.comboBox1.SelectedIndex == 0)
             {
-                int num5;
+                int row;
                 this.conn.Open();
                 // Sorted by profit minus the yhje total, which is the 销售利润 column shown.
                 OleDbDataAdapter adapter = new OleDbDataAdapter("select spmc as 商品名称,sum(sl*sj) as 销售额,sum(sl*(sj-jj))-sum(yhje) as 销售利润 from yewu group by spmc order by sum(sl*(sj-jj))-sum(yhje) desc", this.conn);
@@ -67,15 +67,15 @@ namespace 淘宝记账王
                 // value columns keep indexes 1 and 2.
                 this.dataGridView1.Columns[3].DisplayIndex = 0;
 
-                for (num5 = 0; num5 < this.dataGridView1.RowCount; num5++)
+                for (row = 0; row < this.dataGridView1.RowCount; row++)
                 {
                     // Ranks start at 1 and follow row order, which is the ORDER BY of the query;
                     // ties still get distinct ranks.
-                    this.dataGridView1[3, num5].Value = ((int)(num5 + 1)).ToString();
+                    this.dataGridView1[3, row].Value = ((int)(row + 1)).ToString();
                     // Convert.ToDecimal turns a DBNull cell, such as a group whose sums are all
                     // null, into an exception rather than zero.
-                    num += Convert.ToDecimal(this.dataGridView1[1, num5].Value);
-                    num2 += Convert.ToDecimal(this.dataGridView1[2, num5].Value);
+                    total += Convert.ToDecimal(this.dataGridView1[1, row].Value);
+                    profitTotal += Convert.ToDecimal(this.dataGridView1[2, row].Value);
                     ToolStripStatusLabel label1 = this.toolStripStatusLabel1;
                     // The label is rebuilt on every row so it always shows running totals; after
                     // the loop it holds the grand totals. The averages cast the total to int
@@ -83,13 +83,13 @@ namespace 淘宝记账王
                     // rows gives (int)250.9 / 2 = 125. A total above int.MaxValue throws
                     // OverflowException. With no rows the loop never runs and the label stays
                     // empty from the reset above.
-                    object[] args1 = new object[] { "销售额:", num, "   利润:", num2, "   平均销售额:", (int)num / (num5 + 1), "   平均利润:", (int)num2 / (num5 + 1) };
+                    object[] args1 = new object[] { "销售额:", total, "   利润:", profitTotal, "   平均销售额:", (int)total / (row + 1), "   平均利润:", (int)profitTotal / (row + 1) };
                     label1.Text = string.Concat(args1);
                 }
             }
             if (this.comboBox1.SelectedIndex == 1)
             {
-                int num5;
+                int row;
                 this.conn.Open();
                 // Two-column result (nickname, spending), so the rank column lands at index 2.
                 OleDbDataAdapter adapter = new OleDbDataAdapter("select yh as 用户昵称,sum(sl*sj) as 消费金额 from yewu group by yh order by sum(sl*sj) desc", this.conn);
@@ -101,18 +101,18 @@ namespace 淘宝记账王
                 this.dataGridView1.Columns[2].Name = "排名";
                 this.dataGridView1.Columns[2].DisplayIndex = 0;
 
-                for (num5 = 0; num5 < this.dataGridView1.RowCount; num5++)
+                for (row = 0; row < this.dataGridView1.RowCount; row++)
                 {
-                    this.dataGridView1[2, num5].Value = ((int)(num5 + 1)).ToString();
-                    num += Convert.ToDecimal(this.dataGridView1[1, num5].Value);
+                    this.dataGridView1[2, row].Value = ((int)(row + 1)).ToString();
+                    total += Convert.ToDecimal(this.dataGridView1[1, row].Value);
                     ToolStripStatusLabel label2 = this.toolStripStatusLabel1;
-                    object[] args2 = new object[] { "消费金额:", num, "   平均消费金额:", (int)num / (num5 + 1) };
+                    object[] args2 = new object[] { "消费金额:", total, "   平均消费金额:", (int)total / (row + 1) };
                     label2.Text = string.Concat(args2);
                 }
             }
             if (this.comboBox1.SelectedIndex == 2)
             {
-                int num5;
+                int row;
                 this.conn.Open();
                 OleDbDataAdapter adapter = new OleDbDataAdapter("select spfl as 商品分类,sum(sl*sj) as 销售额,sum(sl*(sj-jj))-sum(yhje) as 销售利润 from yewu group by spfl order by sum(sl*(sj-jj))-sum(yhje) desc", this.conn);
                 DataSet dataSet = new DataSet();
@@ -123,19 +123,19 @@ namespace 淘宝记账王
                 this.dataGridView1.Columns[3].Name = "排名";
                 this.dataGridView1.Columns[3].DisplayIndex = 0;
 
-                for (num5 = 0; num5 < this.dataGridView1.RowCount; num5++)
+                for (row = 0; row < this.dataGridView1.RowCount; row++)
                 {
-                    this.dataGridView1[3, num5].Value = ((int)(num5 + 1)).ToString();
-                    num += Convert.ToDecimal(this.dataGridView1[1, num5].Value);
-                    num2 += Convert.ToDecimal(this.dataGridView1[2, num5].Value);
+                    this.dataGridView1[3, row].Value = ((int)(row + 1)).ToString();
+                    total += Convert.ToDecimal(this.dataGridView1[1, row].Value);
+                    profitTotal += Convert.ToDecimal(this.dataGridView1[2, row].Value);
                     ToolStripStatusLabel label3 = this.toolStripStatusLabel1;
-                    object[] args3 = new object[] { "销售额:", num, "   利润:", num2, "   平均销售额:", (int)num / (num5 + 1), "   平均利润:", (int)num2 / (num5 + 1) };
+                    object[] args3 = new object[] { "销售额:", total, "   利润:", profitTotal, "   平均销售额:", (int)total / (row + 1), "   平均利润:", (int)profitTotal / (row + 1) };
                     label3.Text = string.Concat(args3);
                 }
             }
             if (this.comboBox1.SelectedIndex == 3)
             {
-                int num5;
+                int row;
                 this.conn.Open();
                 // Grouped by name and category together, so a product listed under two categories
                 // appears as two rows. Profit here already subtracts yhje, so column 2 matches the
@@ -149,19 +149,19 @@ namespace 淘宝记账王
                 this.dataGridView1.Columns[3].Name = "排名";
                 this.dataGridView1.Columns[3].DisplayIndex = 0;
 
-                for (num5 = 0; num5 < this.dataGridView1.RowCount; num5++)
+                for (row = 0; row < this.dataGridView1.RowCount; row++)
                 {
-                    this.dataGridView1[3, num5].Value = ((int)(num5 + 1)).ToString();
+                    this.dataGridView1[3, row].Value = ((int)(row + 1)).ToString();
                     // Only the profit column is summed; column 1 is the category text.
-                    num += Convert.ToDecimal(this.dataGridView1[2, num5].Value);
+                    total += Convert.ToDecimal(this.dataGridView1[2, row].Value);
                     ToolStripStatusLabel label4 = this.toolStripStatusLabel1;
-                    object[] args4 = new object[] { "销售利润:", num, "   平均利润:", (int)num / (num5 + 1) };
+                    object[] args4 = new object[] { "销售利润:", total, "   平均利润:", (int)total / (row + 1) };
                     label4.Text = string.Concat(args4);
                 }
             }
             if (this.comboBox1.SelectedIndex == 4)
             {
-                int num5;
+                int row;
                 this.conn.Open();
                 // Quantity totals are whole counts, but the average is still truncated by integer
                 // division.
@@ -174,18 +174,18 @@ namespace 淘宝记账王
                 this.dataGridView1.Columns[2].Name = "排名";
                 this.dataGridView1.Columns[2].DisplayIndex = 0;
 
-                for (num5 = 0; num5 < this.dataGridView1.RowCount; num5++)
+                for (row = 0; row < this.dataGridView1.RowCount; row++)
                 {
-                    this.dataGridView1[2, num5].Value = ((int)(num5 + 1)).ToString();
-                    num += Convert.ToDecimal(this.dataGridView1[1, num5].Value);
+                    this.dataGridView1[2, row].Value = ((int)(row + 1)).ToString();
+                    total += Convert.ToDecimal(this.dataGridView1[1, row].Value);
                     ToolStripStatusLabel label5 = this.toolStripStatusLabel1;
-                    object[] args5 = new object[] { "销售数量:", num, "   平均数量:", (int)num / (num5 + 1) };
+                    object[] args5 = new object[] { "销售数量:", total, "   平均数量:", (int)total / (row + 1) };
                     label5.Text = string.Concat(args5);
                 }
             }
             if (this.comboBox1.SelectedIndex == 5)
             {
-                int num5;
+                int row;
                 this.conn.Open();
                 // Grouping on the formatted text merges all sales of one calendar day regardless
                 // of time of day; the text form is what the 销售日期 column shows.
@@ -198,19 +198,19 @@ namespace 淘宝记账王
                 this.dataGridView1.Columns[3].Name = "排名";
                 this.dataGridView1.Columns[3].DisplayIndex = 0;
 
-                for (num5 = 0; num5 < this.dataGridView1.RowCount; num5++)
+                for (row = 0; row < this.dataGridView1.RowCount; row++)
                 {
-                    this.dataGridView1[3, num5].Value = ((int)(num5 + 1)).ToString();
-                    num += Convert.ToDecimal(this.dataGridView1[1, num5].Value);
-                    num2 += Convert.ToDecimal(this.dataGridView1[2, num5].Value);
+                    this.dataGridView1[3, row].Value = ((int)(row + 1)).ToString();
+                    total += Convert.ToDecimal(this.dataGridView1[1, row].Value);
+                    profitTotal += Convert.ToDecimal(this.dataGridView1[2, row].Value);
                     ToolStripStatusLabel label6 = this.toolStripStatusLabel1;
-                    object[] args6 = new object[] { "销售额:", num, "   利润:", num2, "   平均销售额:", (int)num / (num5 + 1), "   平均利润:", (int)num2 / (num5 + 1) };
+                    object[] args6 = new object[] { "销售额:", total, "   利润:", profitTotal, "   平均销售额:", (int)total / (row + 1), "   平均利润:", (int)profitTotal / (row + 1) };
                     label6.Text = string.Concat(args6);
                 }
             }
             if (this.comboBox1.SelectedIndex == 6)
             {
-                int num5;
+                int row;
                 this.conn.Open();
                 // Same as the daily ranking but grouped on year and month text, so each row is one
                 // month.
@@ -223,13 +223,13 @@ namespace 淘宝记账王
                 this.dataGridView1.Columns[3].Name = "排名";
                 this.dataGridView1.Columns[3].DisplayIndex = 0;
 
-                for (num5 = 0; num5 < this.dataGridView1.RowCount; num5++)
+                for (row = 0; row < this.dataGridView1.RowCount; row++)
                 {
-                    this.dataGridView1[3, num5].Value = ((int)(num5 + 1)).ToString();
-                    num += Convert.ToDecimal(this.dataGridView1[1, num5].Value);
-                    num2 += Convert.ToDecimal(this.dataGridView1[2, num5].Value);
+                    this.dataGridView1[3, row].Value = ((int)(row + 1)).ToString();
+                    total += Convert.ToDecimal(this.dataGridView1[1, row].Value);
+                    profitTotal += Convert.ToDecimal(this.dataGridView1[2, row].Value);
                     ToolStripStatusLabel label7 = this.toolStripStatusLabel1;
-                    object[] args7 = new object[] { "销售额:", num, "   利润:", num2, "   平均销售额:", (int)num / (num5 + 1), "   平均利润:", (int)num2 / (num5 + 1) };
+                    object[] args7 = new object[] { "销售额:", total, "   利润:", profitTotal, "   平均销售额:", (int)total / (row + 1), "   平均利润:", (int)profitTotal / (row + 1) };
                     label7.Text = string.Concat(args7);
                 }
             }
