@@ -76,15 +76,13 @@ namespace 淘宝记账王
                     // null, into an exception rather than zero.
                     total += Convert.ToDecimal(this.dataGridView1[1, row].Value);
                     profitTotal += Convert.ToDecimal(this.dataGridView1[2, row].Value);
-                    ToolStripStatusLabel label1 = this.toolStripStatusLabel1;
                     // The label is rebuilt on every row so it always shows running totals; after
                     // the loop it holds the grand totals. The averages cast the total to int
                     // before dividing, so fractions are dropped twice: a total of 250.9 over 2
                     // rows gives (int)250.9 / 2 = 125. A total above int.MaxValue throws
                     // OverflowException. With no rows the loop never runs and the label stays
                     // empty from the reset above.
-                    object[] args1 = new object[] { "销售额:", total, "   利润:", profitTotal, "   平均销售额:", (int)total / (row + 1), "   平均利润:", (int)profitTotal / (row + 1) };
-                    label1.Text = string.Concat(args1);
+                    this.toolStripStatusLabel1.Text = string.Concat("销售额:", total, "   利润:", profitTotal, "   平均销售额:", (int)total / (row + 1), "   平均利润:", (int)profitTotal / (row + 1));
                 }
             }
             if (this.comboBox1.SelectedIndex == 1)
@@ -105,9 +103,7 @@ namespace 淘宝记账王
                 {
                     this.dataGridView1[2, row].Value = ((int)(row + 1)).ToString();
                     total += Convert.ToDecimal(this.dataGridView1[1, row].Value);
-                    ToolStripStatusLabel label2 = this.toolStripStatusLabel1;
-                    object[] args2 = new object[] { "消费金额:", total, "   平均消费金额:", (int)total / (row + 1) };
-                    label2.Text = string.Concat(args2);
+                    this.toolStripStatusLabel1.Text = string.Concat("消费金额:", total, "   平均消费金额:", (int)total / (row + 1));
                 }
             }
             if (this.comboBox1.SelectedIndex == 2)
@@ -128,9 +124,7 @@ namespace 淘宝记账王
                     this.dataGridView1[3, row].Value = ((int)(row + 1)).ToString();
                     total += Convert.ToDecimal(this.dataGridView1[1, row].Value);
                     profitTotal += Convert.ToDecimal(this.dataGridView1[2, row].Value);
-                    ToolStripStatusLabel label3 = this.toolStripStatusLabel1;
-                    object[] args3 = new object[] { "销售额:", total, "   利润:", profitTotal, "   平均销售额:", (int)total / (row + 1), "   平均利润:", (int)profitTotal / (row + 1) };
-                    label3.Text = string.Concat(args3);
+                    this.toolStripStatusLabel1.Text = string.Concat("销售额:", total, "   利润:", profitTotal, "   平均销售额:", (int)total / (row + 1), "   平均利润:", (int)profitTotal / (row + 1));
                 }
             }
             if (this.comboBox1.SelectedIndex == 3)
@@ -154,9 +148,7 @@ namespace 淘宝记账王
                     this.dataGridView1[3, row].Value = ((int)(row + 1)).ToString();
                     // Only the profit column is summed; column 1 is the category text.
                     total += Convert.ToDecimal(this.dataGridView1[2, row].Value);
-                    ToolStripStatusLabel label4 = this.toolStripStatusLabel1;
-                    object[] args4 = new object[] { "销售利润:", total, "   平均利润:", (int)total / (row + 1) };
-                    label4.Text = string.Concat(args4);
+                    this.toolStripStatusLabel1.Text = string.Concat("销售利润:", total, "   平均利润:", (int)total / (row + 1));
                 }
             }
             if (this.comboBox1.SelectedIndex == 4)
@@ -178,9 +170,7 @@ namespace 淘宝记账王
                 {
                     this.dataGridView1[2, row].Value = ((int)(row + 1)).ToString();
                     total += Convert.ToDecimal(this.dataGridView1[1, row].Value);
-                    ToolStripStatusLabel label5 = this.toolStripStatusLabel1;
-                    object[] args5 = new object[] { "销售数量:", total, "   平均数量:", (int)total / (row + 1) };
-                    label5.Text = string.Concat(args5);
+                    this.toolStripStatusLabel1.Text = string.Concat("销售数量:", total, "   平均数量:", (int)total / (row + 1));
                 }
             }
             if (this.comboBox1.SelectedIndex == 5)
@@ -203,9 +193,7 @@ namespace 淘宝记账王
                     this.dataGridView1[3, row].Value = ((int)(row + 1)).ToString();
                     total += Convert.ToDecimal(this.dataGridView1[1, row].Value);
                     profitTotal += Convert.ToDecimal(this.dataGridView1[2, row].Value);
-                    ToolStripStatusLabel label6 = this.toolStripStatusLabel1;
-                    object[] args6 = new object[] { "销售额:", total, "   利润:", profitTotal, "   平均销售额:", (int)total / (row + 1), "   平均利润:", (int)profitTotal / (row + 1) };
-                    label6.Text = string.Concat(args6);
+                    this.toolStripStatusLabel1.Text = string.Concat("销售额:", total, "   利润:", profitTotal, "   平均销售额:", (int)total / (row + 1), "   平均利润:", (int)profitTotal / (row + 1));
                 }
             }
             if (this.comboBox1.SelectedIndex == 6)
@@ -228,9 +216,7 @@ namespace 淘宝记账王
                     this.dataGridView1[3, row].Value = ((int)(row + 1)).ToString();
                     total += Convert.ToDecimal(this.dataGridView1[1, row].Value);
                     profitTotal += Convert.ToDecimal(this.dataGridView1[2, row].Value);
-                    ToolStripStatusLabel label7 = this.toolStripStatusLabel1;
-                    object[] args7 = new object[] { "销售额:", total, "   利润:", profitTotal, "   平均销售额:", (int)total / (row + 1), "   平均利润:", (int)profitTotal / (row + 1) };
-                    label7.Text = string.Concat(args7);
+                    this.toolStripStatusLabel1.Text = string.Concat("销售额:", total, "   利润:", profitTotal, "   平均销售额:", (int)total / (row + 1), "   平均利润:", (int)profitTotal / (row + 1));
                 }
             }
         }
