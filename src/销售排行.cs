@@ -71,7 +71,7 @@ namespace 淘宝记账王
                 {
                     // Ranks start at 1 and follow row order, which is the ORDER BY of the query;
                     // ties still get distinct ranks.
-                    this.dataGridView1[3, row].Value = ((int)(row + 1)).ToString();
+                    this.dataGridView1[3, row].Value = (row + 1).ToString();
                     // Convert.ToDecimal turns a DBNull cell, such as a group whose sums are all
                     // null, into an exception rather than zero.
                     total += Convert.ToDecimal(this.dataGridView1[1, row].Value);
@@ -101,7 +101,7 @@ namespace 淘宝记账王
 
                 for (row = 0; row < this.dataGridView1.RowCount; row++)
                 {
-                    this.dataGridView1[2, row].Value = ((int)(row + 1)).ToString();
+                    this.dataGridView1[2, row].Value = (row + 1).ToString();
                     total += Convert.ToDecimal(this.dataGridView1[1, row].Value);
                     this.toolStripStatusLabel1.Text = string.Concat("消费金额:", total, "   平均消费金额:", (int)total / (row + 1));
                 }
@@ -121,7 +121,7 @@ namespace 淘宝记账王
 
                 for (row = 0; row < this.dataGridView1.RowCount; row++)
                 {
-                    this.dataGridView1[3, row].Value = ((int)(row + 1)).ToString();
+                    this.dataGridView1[3, row].Value = (row + 1).ToString();
                     total += Convert.ToDecimal(this.dataGridView1[1, row].Value);
                     profitTotal += Convert.ToDecimal(this.dataGridView1[2, row].Value);
                     this.toolStripStatusLabel1.Text = string.Concat("销售额:", total, "   利润:", profitTotal, "   平均销售额:", (int)total / (row + 1), "   平均利润:", (int)profitTotal / (row + 1));
@@ -145,7 +145,7 @@ namespace 淘宝记账王
 
                 for (row = 0; row < this.dataGridView1.RowCount; row++)
                 {
-                    this.dataGridView1[3, row].Value = ((int)(row + 1)).ToString();
+                    this.dataGridView1[3, row].Value = (row + 1).ToString();
                     // Only the profit column is summed; column 1 is the category text.
                     total += Convert.ToDecimal(this.dataGridView1[2, row].Value);
                     this.toolStripStatusLabel1.Text = string.Concat("销售利润:", total, "   平均利润:", (int)total / (row + 1));
@@ -168,7 +168,7 @@ namespace 淘宝记账王
 
                 for (row = 0; row < this.dataGridView1.RowCount; row++)
                 {
-                    this.dataGridView1[2, row].Value = ((int)(row + 1)).ToString();
+                    this.dataGridView1[2, row].Value = (row + 1).ToString();
                     total += Convert.ToDecimal(this.dataGridView1[1, row].Value);
                     this.toolStripStatusLabel1.Text = string.Concat("销售数量:", total, "   平均数量:", (int)total / (row + 1));
                 }
@@ -190,7 +190,7 @@ namespace 淘宝记账王
 
                 for (row = 0; row < this.dataGridView1.RowCount; row++)
                 {
-                    this.dataGridView1[3, row].Value = ((int)(row + 1)).ToString();
+                    this.dataGridView1[3, row].Value = (row + 1).ToString();
                     total += Convert.ToDecimal(this.dataGridView1[1, row].Value);
                     profitTotal += Convert.ToDecimal(this.dataGridView1[2, row].Value);
                     this.toolStripStatusLabel1.Text = string.Concat("销售额:", total, "   利润:", profitTotal, "   平均销售额:", (int)total / (row + 1), "   平均利润:", (int)profitTotal / (row + 1));
@@ -213,7 +213,7 @@ namespace 淘宝记账王
 
                 for (row = 0; row < this.dataGridView1.RowCount; row++)
                 {
-                    this.dataGridView1[3, row].Value = ((int)(row + 1)).ToString();
+                    this.dataGridView1[3, row].Value = (row + 1).ToString();
                     total += Convert.ToDecimal(this.dataGridView1[1, row].Value);
                     profitTotal += Convert.ToDecimal(this.dataGridView1[2, row].Value);
                     this.toolStripStatusLabel1.Text = string.Concat("销售额:", total, "   利润:", profitTotal, "   平均销售额:", (int)total / (row + 1), "   平均利润:", (int)profitTotal / (row + 1));
